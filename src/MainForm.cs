@@ -1937,7 +1937,8 @@ namespace CsharpApplication
 	        //Clear the old samples, add the new samples, and refresh the display
 	        this.bitCapArray.Clear();
 	        for (int i=0; i<temp2.Length; i++) {
-				this.bitCapArray.Add(temp2[i]);
+				if (temp2[i].Trim().Length>0)
+					this.bitCapArray.Add(temp2[i].Trim());
 			}
 			this.zoom=1;
 			this.sampleperiodOff=0;

@@ -1,0 +1,85 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CsharpApplication.Tests
+{
+	// Opens the program's main window on a clean registry and reaches its private parts the way
+	// its own handlers do.
+	class Harness : IDisposable
+	{
+		const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+		public readonly MainForm Form;
+
+		public Harness(string port = null)
+		{
+			string key = (string)typeof(MyRegistry).GetField("keystr", All).GetValue(new MyRegistry());
+			Registry.CurrentUser.DeleteSubKeyTree(key, false);
+			if (port != null)
+				new MyRegistry().setString("CommPort", port);
+			Form = new MainForm();
+			Form.Show();
+			Application.DoEvents();
+		}
+
+		public static object Get(object o, string name) { return o.GetType().GetField(name, All).GetValue(o); }
+		public static void Set(object o, string name, object value) { o.GetType().GetField(name, All).SetValue(o, value); }
+		public static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, All).Invoke(o, args); }
+
+		public object this[string name] { get { return Get(Form, name); } set { Set(Form, name, value); } }
+		public T Field<T>(string name) { return (T)Get(Form, name); }
+		public ArrayList Samples { get { return Field<ArrayList>("bitCapArray"); } }
+		public void Click(string name) { Field<ToolStripItem>(name).PerformClick(); Application.DoEvents(); }
+		public void Handler(string name) { Call(Form, name, Form, EventArgs.Empty); Application.DoEvents(); }
+
+		public void Import(params string[] samples)
+		{
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(file, string.Join("\n", samples) + "\n");
+			Field<FileDialog>("openFile").FileName = file;
+			CloseDialog(() => Click("importDataToolStripMenuItem"));
+		}
+
+		// Runs action and closes the first modal dialog that it opens; returns that dialog's title,
+		// or null when none opened.
+		public static string CloseDialog(Action action)
+		{
+			var known = new List<Form>();
+			foreach (Form f in Application.OpenForms) known.Add(f);
+			string title = null;
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms)
+					if (!known.Contains(f) && f.Modal)
+					{
+						title = f.Text;
+						timer.Stop();
+						f.Close();
+						return;
+					}
+			};
+			timer.Start();
+			try { action(); }
+			finally { timer.Stop(); timer.Dispose(); }
+			return title;
+		}
+
+		public void Dispose()
+		{
+			foreach (Form f in new List<Form>(ListOpenForms()))
+				f.Dispose();
+		}
+
+		static IEnumerable<Form> ListOpenForms()
+		{
+			foreach (Form f in Application.OpenForms) yield return f;
+		}
+	}
+}
