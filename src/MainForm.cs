@@ -750,7 +750,7 @@ namespace CsharpApplication
  			}
  			string args="/PORT "+this.commOpts.getCommPort();
  			args+=" \""+tboxSpinFile.Text+"\"";
- 			this.runProgram("", "\""+tboxPropellent.Text+"\"", args, "", this.tbConsole);
+ 			this.runProgram("", tboxPropellent.Text, args, "", this.tbConsole);
 		}
 
 	// Port Options entry

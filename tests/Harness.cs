@@ -17,18 +17,20 @@ namespace CsharpApplication.Tests
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 		public readonly MainForm Form;
 
-		public Harness(string port = null)
+		public Harness(string port = null, bool cleanRegistry = true)
 		{
 			string key = (string)typeof(MyRegistry).GetField("keystr", All).GetValue(new MyRegistry());
-			Registry.CurrentUser.DeleteSubKeyTree(key, false);
+			if (cleanRegistry)
+				Registry.CurrentUser.DeleteSubKeyTree(key, false);
 			if (port != null)
-				new MyRegistry().setString("CommPort", port);
+				new MyRegistry().setString(new CommOptions().CommPortStr, port);
 			Form = new MainForm();
 			Form.Show();
 			Application.DoEvents();
 		}
 
 		public static object Get(object o, string name) { return o.GetType().GetField(name, All).GetValue(o); }
+		public static T Get<T>(object o, string name) { return (T)Get(o, name); }
 		public static void Set(object o, string name, object value) { o.GetType().GetField(name, All).SetValue(o, value); }
 		public static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, All).Invoke(o, args); }
 
@@ -46,9 +48,9 @@ namespace CsharpApplication.Tests
 			CloseDialog(() => Click("importDataToolStripMenuItem"));
 		}
 
-		// Runs action and closes the first modal dialog that it opens; returns that dialog's title,
-		// or null when none opened.
-		public static string CloseDialog(Action action)
+		// Runs action and closes the first modal dialog that it opens, after whileOpen; returns that
+		// dialog's title, or null when none opened.
+		public static string CloseDialog(Action action, Action whileOpen = null)
 		{
 			var known = new List<Form>();
 			foreach (Form f in Application.OpenForms) known.Add(f);
@@ -61,6 +63,7 @@ namespace CsharpApplication.Tests
 					{
 						title = f.Text;
 						timer.Stop();
+						if (whileOpen != null) whileOpen();
 						f.Close();
 						return;
 					}

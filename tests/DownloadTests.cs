@@ -1,0 +1,43 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CsharpApplication.Tests
+{
+	// Download runs the loader chosen under Options with the stand-in of stubs/loader.
+	public class DownloadTests
+	{
+		static readonly string Loader = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DownloadTests).Assembly.Location), "../../../../stubs/loader"));
+
+		static string Download(string spinFile)
+		{
+			using (var h = new Harness("/dev/ttyUSB0"))
+			{
+				var dialog = h.Field<OpenFileDialog>("openFile");
+				Harness.CloseDialog(() => h.Click("btBrowseSpinFile"), () => dialog.FileName = spinFile);
+				Harness.CloseDialog(() => h.Click("tbBrowsePropellent"), () => dialog.FileName = Loader);
+			}
+			// A new start puts both paths back from the registry.
+			using (var h = new Harness(null, false))
+			{
+				Assert.Equal(spinFile, h.Field<ToolStripTextBox>("tboxSpinFile").Text);
+				Assert.Null(Harness.CloseDialog(() => h.Click("tbDownload")));
+				return h.Field<TextBox>("tbConsole").Text;
+			}
+		}
+
+		[Fact]
+		public void DownloadShowsTheLoadersLine()
+		{
+			string spin = Path.GetTempFileName();
+			File.WriteAllText(spin, "PUB main\n");
+			Assert.Contains("loader: port /dev/ttyUSB0, file " + spin + ", 9 bytes", Download(spin));
+		}
+
+		[Fact]
+		public void AMissingSpinFileShowsTheLoadersError()
+		{
+			Assert.Contains("loader: spin file not found: /tmp/none.spin", Download("/tmp/none.spin"));
+		}
+	}
+}
