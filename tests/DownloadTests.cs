@@ -7,7 +7,7 @@ namespace CsharpApplication.Tests
 	// Download runs the loader chosen under Options with the stand-in of stubs/loader.
 	public class DownloadTests
 	{
-		static readonly string Loader = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DownloadTests).Assembly.Location), "../../../../stubs/loader"));
+		static readonly string Loader = Path.GetFullPath("../../../../stubs/loader");	// from tests/bin/Debug/net48
 
 		static string Download(string spinFile)
 		{
