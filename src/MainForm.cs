@@ -1890,7 +1890,7 @@ namespace CsharpApplication
 	        if(saveFile.FileName.Length>0){
 			  projFile=this.saveFile.FileName;
 			  // projName is the file name without its folder.
-			  projName=projFile.Substring(projFile.LastIndexOf("\\")+1);
+			  projName=Path.GetFileName(projFile);
 			  this.saveSettings();
 			}
 		}
@@ -2066,7 +2066,7 @@ namespace CsharpApplication
 
 		private void split_KeyUp(object sender, KeyEventArgs e)
 		{
-		  if(e.Modifiers==Keys.Control && e.KeyData == Keys.S){
+		  if(e.Modifiers==Keys.Control && e.KeyCode == Keys.S){
 		    this.saveSettings();
 		  }
 		 

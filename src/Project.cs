@@ -229,15 +229,15 @@ namespace CsharpApplication
                     if (type.Equals(sarray))
                     {
                         string[] atmp;
-                        // Elements are separated by '#'. Empty elements are dropped, so empty
-                        // strings in the list do not come back, and an element containing '#'
-                        // comes back as several.
+                        // Elements are separated by '#' and each one ends with it, so only the
+                        // empty piece after the last '#' is dropped; empty strings in the list
+                        // come back. An element containing '#' comes back as several.
                         atmp = tmp.Split(ldel);
-                        foreach (string a in atmp)
+                        for (int i = 0; i < atmp.Length; i++)
                         {
-                            if (a.Length > 0)
+                            if (atmp[i].Length > 0 || i < atmp.Length - 1)
                             {
-                                recs.Add(a);
+                                recs.Add(atmp[i]);
                             }
                         }
                         return recs;

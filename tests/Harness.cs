@@ -48,7 +48,7 @@ namespace CsharpApplication.Tests
 			CloseDialog(() => Click("importDataToolStripMenuItem"));
 		}
 
-		// Runs action and closes the first modal dialog that it opens, after whileOpen; returns that
+		// Runs action and closes each modal dialog that it opens, after whileOpen; returns the last
 		// dialog's title, or null when none opened.
 		public static string CloseDialog(Action action, Action whileOpen = null)
 		{
@@ -61,9 +61,10 @@ namespace CsharpApplication.Tests
 				foreach (Form f in Application.OpenForms)
 					if (!known.Contains(f) && f.Modal)
 					{
+						known.Add(f);
 						title = f.Text;
-						timer.Stop();
 						if (whileOpen != null) whileOpen();
+						whileOpen = null;
 						f.Close();
 						return;
 					}
