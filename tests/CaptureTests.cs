@@ -41,6 +41,24 @@ namespace CsharpApplication.Tests
 		}
 
 		[Fact]
+		public void ATriggerThatNeverComesWaitsUntilCaptureIsClickedAgain()
+		{
+			using (var h = new Harness(Board))
+			{
+				h.Import("00000001");
+				// Pin 31 would first be high after 2^31 us, past the time the board waits.
+				h.Field<ToolStripTextBox>("tbMaskPattern").Text = "80000000";
+				h.Field<ToolStripTextBox>("tbTriggerPattern").Text = "80000000";
+				var timer = new Timer { Interval = 1500 };
+				timer.Tick += (s, e) => { timer.Stop(); h.Click("tbCapture"); };
+				timer.Start();
+				h.Click("tbCapture");
+				Assert.Equal(new object[] { "00000001" }, h.Samples.ToArray());
+				Assert.False(h.Field<ToolStripButton>("tbCapture").Checked);
+			}
+		}
+
+		[Fact]
 		public void CaptureContinuouslyRepeatsUntilClickedAgain()
 		{
 			using (var h = new Harness(Board))
