@@ -53,17 +53,17 @@ namespace System.IO.Ports
 		{
 			if (PortName != BoardPort)
 				throw new IOException("The port '" + PortName + "' does not exist.");
+			int current;
 			lock (sync)
 			{
 				open = true;
-				session++;
+				current = ++session;
 				waiting = false;
 				timeNs = 0;
 				line = "";
 				input.Length = 0;
 				output.Length = 0;
 			}
-			int current = session;
 			Thread board = new Thread(() => Run(current));
 			board.IsBackground = true;
 			board.Start();
@@ -77,12 +77,6 @@ namespace System.IO.Ports
 				output.Length = 0;
 				Monitor.PulseAll(sync);
 			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			Close();
-			base.Dispose(disposing);
 		}
 
 		public void Write(string text)

@@ -19,9 +19,8 @@ namespace CsharpApplication.Tests
 
 		public Harness(string port = null, bool cleanRegistry = true)
 		{
-			string key = (string)typeof(MyRegistry).GetField("keystr", All).GetValue(new MyRegistry());
 			if (cleanRegistry)
-				Registry.CurrentUser.DeleteSubKeyTree(key, false);
+				Registry.CurrentUser.DeleteSubKeyTree((string)Get(new MyRegistry(), "keystr"), false);
 			if (port != null)
 				new MyRegistry().setString(new CommOptions().CommPortStr, port);
 			Form = new MainForm();
@@ -38,7 +37,6 @@ namespace CsharpApplication.Tests
 		public T Field<T>(string name) { return (T)Get(Form, name); }
 		public ArrayList Samples { get { return Field<ArrayList>("bitCapArray"); } }
 		public void Click(string name) { Field<ToolStripItem>(name).PerformClick(); Application.DoEvents(); }
-		public void Handler(string name) { Call(Form, name, Form, EventArgs.Empty); Application.DoEvents(); }
 
 		public void Import(params string[] samples)
 		{
@@ -77,13 +75,9 @@ namespace CsharpApplication.Tests
 
 		public void Dispose()
 		{
-			foreach (Form f in new List<Form>(ListOpenForms()))
-				f.Dispose();
-		}
-
-		static IEnumerable<Form> ListOpenForms()
-		{
-			foreach (Form f in Application.OpenForms) yield return f;
+			var open = new List<Form>();
+			foreach (Form f in Application.OpenForms) open.Add(f);
+			foreach (Form f in open) f.Dispose();
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace CsharpApplication.Tests
 				h.Import("00000000", "00000005", "0000000A", "0000000F");
 				Assert.Equal(4, h.Samples.Count);
 				h.Field<ToolStripTextBox>("popTbNewGroup").Text = "low";
-				h.Handler("popTbNewGroupOk_Click");
+				h.Click("tbNewGroupOk");
 				((ArrayList)h.Field<Hashtable>("groups")["LOW"]).AddRange(new object[] { 1, 2 });
 				h.Click("popList");
 				var list = (ListForm)h["ticklist"];
