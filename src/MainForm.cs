@@ -117,6 +117,7 @@ namespace CsharpApplication
 		/// Background image from the last paint. cursor() draws over copies of it.
 		/// </summary>
 		private System.Drawing.Bitmap bg;
+		private bool painting;	// True while the paint that made bg is drawing on it.
 		private System.Drawing.Color[] saveCursorBgimg;
 		private int savex;
 		private int bitcolornum;
@@ -252,7 +253,8 @@ namespace CsharpApplication
 		  
 		  System.Drawing.Graphics g=e.Graphics;
 		
-		  if (bg != null) bg.Dispose();
+		  // A paint that runs inside another paint's DoEvents leaves the outer one's bitmap alone.
+		  if (bg != null && !painting) bg.Dispose();
 		  
 		  saveCursorBgimg=new Color[disp.Height];
 		  bg=new Bitmap(disp.Width, disp.Height, g);
@@ -298,6 +300,7 @@ namespace CsharpApplication
 		  Pen pensc1=new Pen(sbsc);	// Solid brush
 		  int labelshift=25;
 		  		  
+		  painting=true;
 		  try{
 		    if(bitCapArray.Count==0){ 
 		      // With no samples only the background and the cursor are shown.
@@ -389,6 +392,8 @@ namespace CsharpApplication
   		  	// Any failure ends drawing at that point, and the partly drawn bg is still copied to
   		  	// the screen.
   		  	if(ex!=null)System.Console.WriteLine("'" + ex.Message + "'\n" + ex.StackTrace);
+		  }finally{
+		    painting=false;
 		  }
 		  
 		 

@@ -64,16 +64,21 @@ namespace CsharpApplication.Tests
 			using (var h = new Harness(Board))
 			{
 				var firsts = new HashSet<string>();
-				var timer = new Timer { Interval = 100 };
+				var timer = new Timer { Interval = 50 };
 				int ticks = 0;
 				timer.Tick += (s, e) =>
 				{
+					timer.Stop();
 					if (h.Samples.Count > 0) firsts.Add((string)h.Samples[0]);
-					if (firsts.Count > 1 || ++ticks > 200) { timer.Stop(); h.Click("tbCaptureCont"); }
+					if (firsts.Count > 2 || ++ticks > 200) { h.Click("tbCaptureCont"); return; }
+					// Zoom clicks while it runs redraw the traces, also in the middle of a paint.
+					h.Click("tbZoomIn");
+					h.Click("tbZoomOut");
+					timer.Start();
 				};
 				timer.Start();
 				h.Click("tbCaptureCont");
-				Assert.True(firsts.Count > 1);
+				Assert.True(firsts.Count > 2);
 				Assert.False(h.Field<ToolStripButton>("tbCaptureCont").Checked);
 				Assert.False((bool)h["serial"].GetType().GetProperty("IsOpen").GetValue(h["serial"]));
 			}
