@@ -515,10 +515,11 @@ namespace CsharpApplication
 		}
 
 		public short getParity() {
-            return Int16.Parse(cbParity.SelectedItem.ToString());
+            return (short)(Parity)Enum.Parse(typeof(Parity), cbParity.SelectedItem.ToString());
 		}
 
 		public short getStopBits() {
+			if (cbStopBits.SelectedItem.ToString() == "1.5") return (short)StopBits.OnePointFive;
 			return Int16.Parse(cbStopBits.SelectedItem.ToString());
 		}
 

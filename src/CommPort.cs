@@ -84,13 +84,13 @@ namespace CsharpApplication
           return consoleConnected;
         }
         
-        public delegate void InvokeDelegate();
+        public delegate void InvokeDelegate(string chunk);
 
         // Load any updates
-        public void InvokeRxUpdate()
+        public void InvokeRxUpdate(string chunk)
         {
             int lines = tbconsole.Height / (int)tbconsole.Font.Size;
-            tbconsole.Text += conbuffer;
+            tbconsole.Text += chunk;
         }
       
         //Receive data from serial port
@@ -104,7 +104,7 @@ namespace CsharpApplication
                 System.Threading.Thread.Sleep(20); // Wait for to read all bytes
                 do
                 {
-                    tmp = comport.ReadExisting();
+                    tmp += comport.ReadExisting();
                 }
                 while (comport.BytesToRead > 0);
                 // Receive appends to buffer here while expect, sendx and wait read it on the
@@ -113,9 +113,9 @@ namespace CsharpApplication
                 if (consoleConnected)
                 {
                   // Bare CR becomes CRLF so the TextBox shows line breaks. conbuffer holds only
-                  // this chunk and is appended on the UI thread through BeginInvoke.
+                  // this chunk, which is handed to the UI thread through BeginInvoke.
                   conbuffer = tmp.Replace("\r", "\r\n");
-                  tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate));
+                  tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate), conbuffer);
                 }
                 Application.DoEvents();
             }

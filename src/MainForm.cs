@@ -213,12 +213,12 @@ namespace CsharpApplication
 			 p=this.tbCbPeriod.Text.Split(' ');
 		  pi=System.Convert.ToInt32(p[0]);
 
-		 // An ns label that matches one of the first five list entries returns the pa value at
-		 // that position instead of its own number.
+		 // An ns label that is one of the five 80 MHz entries returns the pa value at that
+		 // position.
 		 if (p[1].Equals("ns"))
 		  { 
 		    for(int i=0;i<5;i++){ 
-		     if (this.tbCbPeriod.Items[i].ToString().Equals(this.tbCbPeriod.Text)) { return pa[i]; }
+		     if ((pa[i]+" ns").Equals(this.tbCbPeriod.Text)) { return pa[i]; }
 		    }
 		    return pi;
 		  }
@@ -676,7 +676,7 @@ namespace CsharpApplication
 	// Run an external program with arguments.
 		public bool runProgram(String directory, String progname, String args, String searchout, System.Windows.Forms.TextBox tbOut){
 			System.Diagnostics.Process p=new System.Diagnostics.Process();
-			System.IO.StreamReader readerx;
+			System.IO.TextReader readerx;
 			string stdout;
 			string soutline;
 			string[] parseerror;
@@ -692,6 +692,9 @@ namespace CsharpApplication
 				  p.StartInfo.WorkingDirectory=directory;
 				}
 				p.Start();
+				// Both pipes are read while the program runs, so a full pipe cannot stop it.
+				System.Threading.Tasks.Task<string> errText=p.StandardError.ReadToEndAsync();
+				System.Threading.Tasks.Task<string> outText=p.StandardOutput.ReadToEndAsync();
 	    		while(!p.HasExited){
 	    		   try{
 	    			Application.DoEvents();
@@ -703,16 +706,16 @@ namespace CsharpApplication
 				
 				// The output starts with the command line, so the console shows what was run.
 				stdout="\r\n"+progname+" "+args+"\r\n";
-				if(p.StandardError.EndOfStream==false){
-				  readerx=p.StandardError;
+				readerx=new System.IO.StringReader(errText.Result);
+				if(readerx.Peek()>=0){
 				  do{
 					soutline=readerx.ReadLine();
 					stdout+=soutline+"\r\n";
 				  }while(readerx.Peek()>=0);
 				}
 				
-				if(p.StandardOutput.EndOfStream==false){
-					readerx=p.StandardOutput;
+				readerx=new System.IO.StringReader(outText.Result);
+				if(readerx.Peek()>=0){
 					do{
 						soutline=readerx.ReadLine();
 						stdout+=soutline+"\r\n";
@@ -734,6 +737,8 @@ namespace CsharpApplication
 				MessageBox.Show(this, e.Message+" "+progname, "Program Error", MessageBoxButtons.OK);
 				System.Console.WriteLine(e.Message+" "+progname);
 				tbOut.Text+=e.Message+" "+progname;
+			}finally{
+				p.Dispose();
 			}
 			tbOut.SelectionStart=tbOut.Text.Length;
 			tbOut.ScrollToCaret();
@@ -949,6 +954,7 @@ namespace CsharpApplication
 			dispGraphics.DrawImage(b, 0, 0);
 			dispGraphics.Dispose();
 			bgGraphics.Dispose();
+			sb.Dispose();
 			b.Dispose();
 			cursorx=x;
 			sbXoff.Text=xoff.ToString();
@@ -1258,7 +1264,8 @@ namespace CsharpApplication
 		private void popAddToGroup_DropDown(object sender, EventArgs e)
 		{
 		  // Set up the Group list.
-		  if(this.popCbGroupLen!=groups.Count){
+		  // Ok clears the list, so an empty list is built again.
+		  if(this.popCbGroupLen!=groups.Count || popCbGroup.Items.Count==0){
 		    popCbGroupLen=popCbGroup.Items.Count;
 		    popCbGroup.Items.Clear();
 		    ArrayList groupsort=new ArrayList();
@@ -1289,10 +1296,11 @@ namespace CsharpApplication
 		       ArrayList gd=(ArrayList)groups[gn];
 		       int start=(from<to)?from:to;
 		       int end=(from<to)?to:from;
+		       // Lanes map to the shown pins as the status bar maps them.
 		       for(int i=start;i<=end;i++){
-		         gd.Add(i);
+		         gd.Add(bitnums[i]);
 		         if(groupcolors[gn]!=null)
-		           this.bitcolors[i]=groupcolors[gn];
+		           this.bitcolors[(int)bitnums[i]]=groupcolors[gn];
 		       }
 		     }else{
 		       ArrayList gd=(ArrayList)groups[gn];
@@ -1327,10 +1335,10 @@ namespace CsharpApplication
 		    ArrayList gd=(ArrayList)this.groups[key];
 		    if(gd==null)continue;
 		    for(int i=0;i<gd.Count;i++){
-		      if(bitlane==(int)gd[i]){
+		      if(bitlane==bitnums.IndexOf(gd[i])){
 		        gd.RemoveAt(i);
 		        dcnt++;
-		        this.bitcolors[bitlane]=(object)this.bitColorDefault;
+		        this.bitcolors[(int)bitnums[bitlane]]=(object)this.bitColorDefault;
 		      }
 		    }
 		  }
@@ -1653,7 +1661,7 @@ namespace CsharpApplication
 		{
 	        this.openFile.DefaultExt=this.projExt;
 	        this.openFile.Filter="Propalyzer files (*.pal)|*.pal|All files (*.*)|*.*";
-	        this.openFile.ShowDialog();
+	        if(this.openFile.ShowDialog()!=DialogResult.OK)return;
 	        projFile=this.openFile.FileName;
 			this.getSettings();
 			
@@ -1891,8 +1899,7 @@ namespace CsharpApplication
 		{
 	        this.saveFile.DefaultExt=this.projExt;
 	        this.saveFile.Filter="Propalyzer files (*"+this.projExt+")|*"+this.projExt+"|All files (*.*)|*.*";
-	        this.saveFile.ShowDialog();
-	        if(saveFile.FileName.Length>0){
+	        if(this.saveFile.ShowDialog()==DialogResult.OK && saveFile.FileName.Length>0){
 			  projFile=this.saveFile.FileName;
 			  // projName is the file name without its folder.
 			  projName=Path.GetFileName(projFile);
@@ -1910,9 +1917,8 @@ namespace CsharpApplication
 		{
 	        this.saveFile.DefaultExt=".txt";
 	        this.saveFile.Filter="ASCII-HEX text file (*.txt)|*.txt|All files (*.*)|*.*";
-	       this.saveFile.ShowDialog();
-	       //We think the user canceled or somehow caused a corrupted filename so return.
-	       if (saveFile.FileName.Length == 0) {
+	       //The user canceled or somehow caused a corrupted filename so return.
+	       if (this.saveFile.ShowDialog() != DialogResult.OK || saveFile.FileName.Length == 0) {
 			   return;
 		   }
 		   string temp = "";
@@ -1930,9 +1936,8 @@ namespace CsharpApplication
 			this.openFile.DefaultExt=".txt";
 	        this.openFile.Filter="ASCII-HEX text file (*.txt)|*.txt|All files (*.*)|*.*";
 	        //If the user chooses a file, read it into the string.
-	        this.openFile.ShowDialog();
 	        //Just return if the user cancels.
-	        if (openFile.FileName.Length == 0) {
+	        if (this.openFile.ShowDialog() != DialogResult.OK || openFile.FileName.Length == 0) {
 		    	return;
 	        }
 	        string temp = File.ReadAllText(this.openFile.FileName);

@@ -38,13 +38,12 @@ namespace CsharpApplication
         /// </summary>
         public string[] getKeyNames()
         {
-            // OpenSubKey gives null until setString has created the key, so this returns null
-            // instead of an empty array.
+            // OpenSubKey gives null until setString has created the key; there are no names then.
             RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keystr);
             if (key != null){
               return key.GetValueNames();
             }
-            return null;
+            return new string[0];
         }
 
         /// <summary>

@@ -47,9 +47,9 @@ namespace CsharpApplication
             ArrayList keys = new ArrayList();
             foreach (DictionaryEntry key in list)
             {
-                // The stored lines are sorted, not the keys. Each line starts with its key, so the
-                // file ends up ordered by key.
-                keys.Add(key.Value);
+                // The lines are sorted, not the keys. Each line starts with its key, so the file
+                // ends up ordered by key.
+                keys.Add(key.Key + kdel + key.Value);
             }
             keys.Sort();
             string saveit = "";
@@ -299,9 +299,10 @@ namespace CsharpApplication
         public string set(string key, string value)
         {
             string kv = key + kdel + "string" + vdel + value;
-            // Hashtable.Add throws ArgumentException if the key is already set. Call clear before
-            // setting all values again.
-            list.Add(key, kv);
+            // The list holds "type:value", as load leaves it. Hashtable.Add throws
+            // ArgumentException if the key is already set. Call clear before setting all values
+            // again.
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
 
@@ -315,7 +316,7 @@ namespace CsharpApplication
         public string set(string key, int value)
         {
             string kv = key + kdel + sint32 + vdel + value;
-            list.Add(key, kv);
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
 
@@ -324,7 +325,7 @@ namespace CsharpApplication
             // The uint is written under the int32 tag. 3000000000 then fails getInt with an
             // overflow but reads back through getLong.
             string kv = key + kdel + sint32 + vdel + value;
-            list.Add(key, kv);
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
         /// <summary>
@@ -336,7 +337,7 @@ namespace CsharpApplication
         public string set(string key, long value)
         {
             string kv = key + kdel + sint64 + vdel + value;
-            list.Add(key, kv);
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
         /// <summary>
@@ -348,7 +349,7 @@ namespace CsharpApplication
         public string set(string key, Color color)
         {
             string kv = key + kdel + scolor + vdel + color.ToArgb();
-            list.Add(key, kv);
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
 
@@ -367,7 +368,7 @@ namespace CsharpApplication
                 // Each element is followed by '#', so the list a,b gives "k:array:a#b#".
                 kv = kv + al[i].ToString() + ldel;
             }
-            list.Add(key, kv);
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
 
@@ -380,7 +381,7 @@ namespace CsharpApplication
             {
                 string val = h.Value.ToString();
                 // Hack
-               if (h.Value.ToString().IndexOf("Color")>=0)
+               if (h.Value is Color)
                {
                    Color c = (Color)h.Value;
                    int ca = c.ToArgb();
@@ -391,7 +392,7 @@ namespace CsharpApplication
                 // value.
                 kv = kv + h.Key.ToString() + "," + val + '#';
             }
-            list.Add(key, kv);
+            list.Add(key, kv.Substring(key.Length + 1));
             return kv;
         }
     }

@@ -95,6 +95,19 @@ namespace CsharpApplication.Tests
 				Assert.Contains("m00000000\r", console);
 				Assert.Contains("p12\r", console);
 				Assert.Contains("OK>", console);
+
+				// Two answers that come before the console is updated are both shown, in order.
+				var box = h.Field<TextBox>("tbConsole");
+				box.Text = "";
+				Harness.Call(h["serial"], "Open");
+				var port = h.Field<CommPort>("commPort");
+				port.send("\r");
+				System.Threading.Thread.Sleep(200);
+				port.send("c");
+				System.Threading.Thread.Sleep(200);
+				Application.DoEvents();
+				Assert.StartsWith("\rc\r\nOK>", box.Text);
+				Assert.Equal(469, box.Text.Split('$').Length - 1);
 			}
 		}
 
@@ -108,6 +121,7 @@ namespace CsharpApplication.Tests
 				Assert.Equal(Board, Harness.Get<ComboBox>(options, "cbPort").Text);
 				Harness.Get<ComboBox>(options, "cbSpeed").SelectedItem = "115200";
 				Harness.Get<ComboBox>(options, "cbParity").SelectedItem = "Odd";
+				Harness.Get<ComboBox>(options, "cbStopBits").SelectedItem = "1.5";
 				Harness.Get<RadioButton>(options, "rbEchoOn").Checked = true;
 				Harness.Get<RadioButton>(options, "rbRtsCts").Checked = true;
 				Harness.Get<Button>(options, "butok").PerformClick();
@@ -116,6 +130,8 @@ namespace CsharpApplication.Tests
 				Assert.Equal(Board, again.getCommPort());
 				Assert.Equal(115200, again.getSpeed());
 				Assert.Equal("Odd", Harness.Get<ComboBox>(again, "cbParity").Text);
+				Assert.Equal((short)System.IO.Ports.Parity.Odd, again.getParity());
+				Assert.Equal((short)System.IO.Ports.StopBits.OnePointFive, again.getStopBits());
 				Assert.True(Harness.Get<RadioButton>(again, "rbEchoOn").Checked);
 				Assert.True(Harness.Get<RadioButton>(again, "rbRtsCts").Checked);
 				again.Dispose();

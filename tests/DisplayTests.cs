@@ -181,6 +181,18 @@ namespace CsharpApplication.Tests
 				h.Click("mbDeleteAllGroups");
 				Assert.Empty(h.Field<Hashtable>("groups"));
 				Assert.Single(bar.Items);
+
+				// With pins 1 and 3 shown, lanes 0 and 1 are those pins.
+				h.Field<ToolStripTextBox>("tbShowPattern").Text = "0000000A";
+				NewGroup(h, "odd");
+				Harness.Call(h.Form, "popAddToGroup_DropDown", h.Form, EventArgs.Empty);	// Opened once without Ok.
+				AddToGroup(h, 0, 1);
+				Assert.Equal(new object[] { 1, 3 }, Group(h, "ODD").ToArray());
+				h["mousey"] = LaneY(h, 1);
+				h.Click("popDeleteFromGroup");
+				Assert.Equal(new object[] { 1 }, Group(h, "ODD").ToArray());
+				AddToGroup(h, 1, 1);
+				Assert.Equal(new object[] { 1, 3 }, Group(h, "ODD").ToArray());
 			}
 		}
 
@@ -213,6 +225,7 @@ namespace CsharpApplication.Tests
 				clock.Text = "100000000";
 				h.Click("propFreqOkToolStripMenuItem");
 				Assert.Equal(new object[] { "10 ns", "20 ns", "40 ns" }, new[] { periods.Items[0], periods.Items[1], periods.Items[2] });
+				Assert.Equal(10, Harness.Call(h.Form, "getPeriod"));
 				foreach (string bad in new[] { "999999", "fast" })
 				{
 					clock.Text = bad;

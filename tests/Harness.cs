@@ -43,12 +43,13 @@ namespace CsharpApplication.Tests
 			string file = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(file, string.Join("\n", samples) + "\n");
 			Field<FileDialog>("openFile").FileName = file;
-			CloseDialog(() => Click("importDataToolStripMenuItem"));
+			CloseDialog(() => Click("importDataToolStripMenuItem"), null, Field<FileDialog>("openFile"));
 		}
 
-		// Runs action and closes each modal dialog that it opens, after whileOpen; returns the last
-		// dialog's title, or null when none opened.
-		public static string CloseDialog(Action action, Action whileOpen = null)
+		// Runs action and closes each modal dialog that it opens, after whileOpen; the form of
+		// accept answers OK, the others Cancel. Returns the last dialog's title, or null when none
+		// opened.
+		public static string CloseDialog(Action action, Action whileOpen = null, FileDialog accept = null)
 		{
 			var known = new List<Form>();
 			foreach (Form f in Application.OpenForms) known.Add(f);
@@ -63,7 +64,13 @@ namespace CsharpApplication.Tests
 						title = f.Text;
 						if (whileOpen != null) whileOpen();
 						whileOpen = null;
-						f.Close();
+						if (accept != null && typeof(CommonDialog).GetField("form", All).GetValue(accept) == f)
+						{
+							// Mono's file dialog answers Cancel when its form closes, unless this is set.
+							typeof(FileDialog).GetField("disable_form_closed_event", All).SetValue(accept, true);
+							f.DialogResult = DialogResult.OK;
+						}
+						else f.Close();
 						return;
 					}
 			};

@@ -19,7 +19,7 @@ namespace CsharpApplication.Tests
 		static void Open(Harness h, string file)
 		{
 			var dialog = h.Field<OpenFileDialog>("openFile");
-			Harness.CloseDialog(() => h.Click("openToolStripMenuItem"), () => dialog.FileName = file);
+			Harness.CloseDialog(() => h.Click("openToolStripMenuItem"), () => dialog.FileName = file, dialog);
 		}
 
 		[Fact]
@@ -38,7 +38,7 @@ namespace CsharpApplication.Tests
 					h.Click("tbNewGroupOk");
 				}
 				var dialog = h.Field<SaveFileDialog>("saveFile");
-				Harness.CloseDialog(() => h.Click("saveAsToolStripMenuItem"), () => dialog.FileName = file);
+				Harness.CloseDialog(() => h.Click("saveAsToolStripMenuItem"), () => dialog.FileName = file, dialog);
 				Assert.EndsWith(" - project-test.pal", h.Form.Text);
 				Assert.True(File.Exists(file));
 			}
@@ -85,12 +85,39 @@ namespace CsharpApplication.Tests
 			{
 				h.Import("0000000A", "FFFFFFFF");
 				var dialog = h.Field<SaveFileDialog>("saveFile");
-				Harness.CloseDialog(() => h.Click("exportDataToolStripMenuItem"), () => dialog.FileName = file);
+				Harness.CloseDialog(() => h.Click("exportDataToolStripMenuItem"), () => dialog.FileName = file, dialog);
 				Assert.Equal("0000000A\nFFFFFFFF\n", File.ReadAllText(file));
 				h.Samples.Clear();
 				h.Field<OpenFileDialog>("openFile").FileName = file;
-				Harness.CloseDialog(() => h.Click("importDataToolStripMenuItem"));
+				Harness.CloseDialog(() => h.Click("importDataToolStripMenuItem"), null, h.Field<OpenFileDialog>("openFile"));
 				Assert.Equal(new object[] { "0000000A", "FFFFFFFF" }, h.Samples.ToArray());
+			}
+		}
+
+		[Fact]
+		public void CancelledFileDialogsChangeNothing()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "cancel-test.pal");
+			using (var h = new Harness())
+			{
+				h.Import("00000001");
+				var dialog = h.Field<SaveFileDialog>("saveFile");
+				Harness.CloseDialog(() => h.Click("saveAsToolStripMenuItem"), () => dialog.FileName = file, dialog);
+				string saved = File.ReadAllText(file);
+				h.Field<ToolStripTextBox>("tbMaskPattern").Text = "000000F0";
+				Harness.CloseDialog(() => h.Click("exportDataToolStripMenuItem"));
+				Harness.CloseDialog(() => h.Click("saveAsToolStripMenuItem"));
+				Assert.Equal(saved, File.ReadAllText(file));
+
+				h.Samples[0] = "0000000F";
+				Harness.CloseDialog(() => h.Click("importDataToolStripMenuItem"));
+				Assert.Equal(new object[] { "0000000F" }, h.Samples.ToArray());
+
+				Open(h, file);
+				h.Field<ToolStripTextBox>("tbMaskPattern").Text = "000000F0";
+				Harness.CloseDialog(() => h.Click("openToolStripMenuItem"));
+				Assert.Equal(0xF0, h["mask"]);
+				Assert.Equal(new object[] { "00000001" }, h.Samples.ToArray());
 			}
 		}
 

@@ -49,6 +49,24 @@ namespace CsharpApplication.Tests
 		}
 
 		[Fact]
+		public void ProjectReadsWhatItSetAndSavesWhatItLoaded()
+		{
+			bool error = false;
+			string file = Path.GetTempFileName();
+			var p = new Project(file);
+			p.set("s", "x:y"); p.set("i", 3);
+			Assert.Equal("x:y", p.get("s"));
+			Assert.Equal(3, p.getInt("i", ref error));
+			p.save();
+			string saved = File.ReadAllText(file);
+			Assert.Equal("i:int32:3\ns:string:x:y\n", saved);
+			p = new Project(file);
+			p.load();
+			p.save();
+			Assert.Equal(saved, File.ReadAllText(file));
+		}
+
+		[Fact]
 		public void ProjectReportsMissingAndWrongTypedValues()
 		{
 			bool error = false;
@@ -141,6 +159,9 @@ namespace CsharpApplication.Tests
 				Assert.Equal("", Harness.CloseDialog(() => options = new CommOptions()));
 				Assert.Equal("115200,n,7,1", options.getSettings());
 				Assert.False(Harness.Get<RadioButton>(options, "rbEchoOn").Checked);
+
+				Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree((string)Harness.Get(reg, "keystr"));
+				reg.dumpKeys();	// Nothing saved yet lists nothing.
 			}
 		}
 	}
