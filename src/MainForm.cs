@@ -813,7 +813,7 @@ namespace CsharpApplication
 //========================== Display functions.
 
 		// Convert time value to appropriate time units.
-		string[] addrs;
+		string[] timeUnits;
 		/// <summary>
 		/// div holds ns per unit. It is indexed both by tbCbScale.SelectedIndex and by di, so
 		/// tbCbScale must keep ns, us, ms, s in that order.
@@ -826,11 +826,11 @@ namespace CsharpApplication
 		/// </summary>
 		private string getTimeStr(long period){
 		  string rtn="";
-		  addrs=new string[5]{"ns","us","ms","s", "m"};
-		  int addr;
+		  timeUnits=new string[5]{"ns","us","ms","s", "m"};
+		  int scale;
 		  int di;
 		  float val;
-		  addr=this.div[this.tbCbScale.SelectedIndex];
+		  scale=this.div[this.tbCbScale.SelectedIndex];
 		  // Log10 times 100 is truncated, divided by 3, reduced by 1 and divided by 100 again. For
 		  // 5000 this is 369/3-1=122, so di=1 (us).
 		  di=(int)(Math.Log10(period)*100)/3-1;
@@ -842,11 +842,11 @@ namespace CsharpApplication
 		       di=4;
 		       val/=60;
 		     }
-		     rtn=String.Format("{0:#,0.00} ",val)+addrs[di];
+		     rtn=String.Format("{0:#,0.00} ",val)+timeUnits[di];
 		   }else{	
 		     // Below the us threshold the value is divided by the tbCbScale unit and printed with
 		     // no decimals.
-		     rtn=String.Format("{0:#,0} ",(float)((float)period/(float)addr))+addrs[0];
+		     rtn=String.Format("{0:#,0} ",(float)((float)period/(float)scale))+timeUnits[0];
 	       }
 		  return rtn;
 		}
@@ -916,9 +916,9 @@ namespace CsharpApplication
 		{
 			 if(e.Button==MouseButtons.Left && mousex!=e.X
 				&& Math.Abs(mousex-e.X) >10 && this.xratio>0){
-			   int setrangrle=(e.X-mousex+2)/2;
+			   int halfrange=(e.X-mousex+2)/2;
 			   this.sampleperiodOff=getTick(mousex)+this.sampleperiodOff;
-			   this.xzoom = disp.Width/Math.Abs(setrangrle)*this.xzoom/2;
+			   this.xzoom = disp.Width/Math.Abs(halfrange)*this.xzoom/2;
 			   disp.Refresh();
 			 }
 			 // The press and release y together pick the lane range used by Add to Group.
@@ -2182,7 +2182,7 @@ namespace CsharpApplication
 
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuStrip menu;
-		private System.Windows.Forms.ToolStripMenuItem viewInvertColors;
+		private System.Windows.Forms.ToolStripMenuItem optionsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator tbSep1;
 		private System.Windows.Forms.ToolStripSeparator tbSep2;
 		private System.Windows.Forms.ToolStripSeparator tbSep3;
@@ -2238,7 +2238,7 @@ namespace CsharpApplication
 		private System.Windows.Forms.ContextMenuStrip displayPopup;
 		private System.Windows.Forms.ToolStripMenuItem portToolStripMenuItem;
 		private System.Windows.Forms.ToolStripButton tbDownload;
-		private System.Windows.Forms.ToolStripMenuItem anToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem spinFileToolStripMenuItem;
 		private System.Windows.Forms.ToolStripTextBox tboxSpinFile;
 		private System.Windows.Forms.ToolStripMenuItem btBrowseSpinFile;
 		private System.Windows.Forms.ToolStripMenuItem propellentFileToolStripMenuItem;
@@ -2277,7 +2277,7 @@ namespace CsharpApplication
 		private System.Windows.Forms.ToolStripStatusLabel sbLabPin;
 		private System.Windows.Forms.ToolStripStatusLabel sbLabTick;
 		private System.Windows.Forms.ToolStripStatusLabel sbLabTime;
-		private System.Windows.Forms.ToolStripStatusLabel sbLableValue;
+		private System.Windows.Forms.ToolStripStatusLabel sbLabValue;
 		private System.Windows.Forms.ToolStripMenuItem tbNewGroupOk;
 		private System.Windows.Forms.ToolStripComboBox popCbGroup;
 		private System.Windows.Forms.ToolStripMenuItem popAddToGroupOk;
@@ -2403,9 +2403,9 @@ namespace CsharpApplication
 			this.zoomFactorToolStripMenuItem1=new ToolStripMenuItem();
 			this.zoomFactorCombo=new ToolStripComboBox();
 			this.zoomResetToolStripMenuItem=new ToolStripMenuItem();
-			this.viewInvertColors=new ToolStripMenuItem();
+			this.optionsToolStripMenuItem=new ToolStripMenuItem();
 			this.portToolStripMenuItem=new ToolStripMenuItem();
-			this.anToolStripMenuItem=new ToolStripMenuItem();
+			this.spinFileToolStripMenuItem=new ToolStripMenuItem();
 			this.tboxSpinFile=new ToolStripTextBox();
 			this.btBrowseSpinFile=new ToolStripMenuItem();
 			this.propellentFileToolStripMenuItem=new ToolStripMenuItem();
@@ -2515,7 +2515,7 @@ namespace CsharpApplication
 			this.sbTick=new ToolStripStatusLabel();
 			this.sbLabTime=new ToolStripStatusLabel();
 			this.sbTime=new ToolStripStatusLabel();
-			this.sbLableValue=new ToolStripStatusLabel();
+			this.sbLabValue=new ToolStripStatusLabel();
 			this.sbValue=new ToolStripStatusLabel();
 			this.sbXoff=new ToolStripStatusLabel();
 			this.sbXzoom=new ToolStripStatusLabel();
@@ -2536,7 +2536,7 @@ namespace CsharpApplication
 
 			// menu
 			this.menu.Items.AddRange(new ToolStripItem[]{
-				this.fileToolStripMenuItem, this.viewToolStripMenuItem1, this.viewInvertColors, this.helpToolStripMenuItem});
+				this.fileToolStripMenuItem, this.viewToolStripMenuItem1, this.optionsToolStripMenuItem, this.helpToolStripMenuItem});
 			this.menu.Location=new Point(0, 0);
 			this.menu.Name="menu";
 			this.menu.Size=new Size(732, 24);
@@ -2580,14 +2580,14 @@ namespace CsharpApplication
 			initMenuItem(this.zoomResetToolStripMenuItem, "zoomResetToolStripMenuItem", new Size(168, 22), "Zoom Reset", new EventHandler(this.zoomResetToolStripMenuItem_Click));
 
 			// Options menu
-			this.viewInvertColors.CheckOnClick=true;
-			this.viewInvertColors.DropDownItems.AddRange(new ToolStripItem[]{
-				this.portToolStripMenuItem, this.anToolStripMenuItem, this.propellentFileToolStripMenuItem, this.propFreqToolStripMenuItem});
-			this.viewInvertColors.Font=new Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-			initMenuItem(this.viewInvertColors, "viewInvertColors", new Size(61, 20), "Options", null);
+			this.optionsToolStripMenuItem.CheckOnClick=true;
+			this.optionsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]{
+				this.portToolStripMenuItem, this.spinFileToolStripMenuItem, this.propellentFileToolStripMenuItem, this.propFreqToolStripMenuItem});
+			this.optionsToolStripMenuItem.Font=new Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			initMenuItem(this.optionsToolStripMenuItem, "optionsToolStripMenuItem", new Size(61, 20), "Options", null);
 			initMenuItem(this.portToolStripMenuItem, "portToolStripMenuItem", new Size(163, 22), "Port Settings", new EventHandler(this.portToolStripMenuItem_Click));
-			this.anToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]{this.tboxSpinFile, this.btBrowseSpinFile});
-			initMenuItem(this.anToolStripMenuItem, "anToolStripMenuItem", new Size(163, 22), "Spin File", null);
+			this.spinFileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]{this.tboxSpinFile, this.btBrowseSpinFile});
+			initMenuItem(this.spinFileToolStripMenuItem, "spinFileToolStripMenuItem", new Size(163, 22), "Spin File", null);
 			this.tboxSpinFile.Name="tboxSpinFile";
 			this.tboxSpinFile.Size=new Size(100, 23);
 			initMenuItem(this.btBrowseSpinFile, "btBrowseSpinFile", new Size(160, 22), "Browse", new EventHandler(this.btBrowseSpinFile_Click));
@@ -2868,7 +2868,7 @@ namespace CsharpApplication
 			// statusBar
 			this.statusBar.Items.AddRange(new ToolStripItem[]{
 				this.sbLabPin, this.sbTrace, this.sbLabTick, this.sbTick, this.sbLabTime, this.sbTime,
-				this.sbLableValue, this.sbValue, this.sbXoff, this.sbXzoom, this.sbZoomFactor, this.sbX, this.sbY});
+				this.sbLabValue, this.sbValue, this.sbXoff, this.sbXzoom, this.sbZoomFactor, this.sbX, this.sbY});
 			this.statusBar.Location=new Point(0, 520);
 			this.statusBar.Name="statusBar";
 			this.statusBar.Size=new Size(732, 24);
@@ -2907,10 +2907,10 @@ namespace CsharpApplication
 			this.sbTime.Name="sbTime";
 			this.sbTime.Size=new Size(60, 19);
 			this.sbTime.ToolTipText="Sample Time";
-			this.sbLableValue.Font=new Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-			this.sbLableValue.Name="sbLableValue";
-			this.sbLableValue.Size=new Size(37, 19);
-			this.sbLableValue.Text="Value";
+			this.sbLabValue.Font=new Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.sbLabValue.Name="sbLabValue";
+			this.sbLabValue.Size=new Size(37, 19);
+			this.sbLabValue.Text="Value";
 			this.sbValue.AutoSize=false;
 			this.sbValue.BackColor=SystemColors.ControlLight;
 			this.sbValue.BorderSides=ToolStripStatusLabelBorderSides.Right;
