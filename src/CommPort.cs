@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using System.Threading;
 
 
-using CsharpApplication;
-
-
 namespace CsharpApplication
 
 {
@@ -89,7 +86,6 @@ namespace CsharpApplication
         // Load any updates
         public void InvokeRxUpdate(string chunk)
         {
-            int lines = tbconsole.Height / (int)tbconsole.Font.Size;
             tbconsole.Text += chunk;
         }
       

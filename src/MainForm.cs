@@ -72,7 +72,7 @@ namespace CsharpApplication
 			obitColorDefault=System.Drawing.Color.Black,
 			dispColorDefault=System.Drawing.Color.Black,
 			tickColorDefault=System.Drawing.Color.Gray;	// Color choice defaults.
-		private int invertMask=unchecked((int)2145378303);	// Color bit mask for trace pens.
+		private int invertMask=2145378303;	// Color bit mask for trace pens.
 
 		private System.IO.Ports.SerialPort serial;
 		private CommPort commPort;
@@ -217,7 +217,7 @@ namespace CsharpApplication
 		 // position.
 		 if (p[1].Equals("ns"))
 		  { 
-		    for(int i=0;i<5;i++){ 
+		    for(int i=0;i<pa.Length;i++){ 
 		     if ((pa[i]+" ns").Equals(this.tbCbPeriod.Text)) { return pa[i]; }
 		    }
 		    return pi;
@@ -273,7 +273,6 @@ namespace CsharpApplication
 		  
 		  bitnums.Clear();
 		  for(int i=0;i<this.bits.Count;i++){
-		    System.Windows.Forms.ToolStripButton a=(System.Windows.Forms.ToolStripButton)this.bits[i];
 		    if((show&(1<<i))!=0){
 		    	bitnums.Add(i);
 		    }
@@ -284,7 +283,6 @@ namespace CsharpApplication
 		  	ydiv=7;
 
 		  for(int i=0;i<this.bits.Count;i++){
-		    System.Windows.Forms.ToolStripButton a=(System.Windows.Forms.ToolStripButton)this.bits[i];
 		    if((show&(1<<i))!=0){
 		      // Lane labels are pin numbers, placed 3 px above the lane top.
 		      bgGraphics.DrawString(String.Format("{0:d2}", i), f, new SolidBrush(this.bitColorDefault), 3, offset*ydiv+yoff-3);
@@ -316,7 +314,7 @@ namespace CsharpApplication
 		    if(xdiv<1)xdiv=1;
 		    // xratio is the same ratio unrounded, also at least 1. Tick lines use its integer
 		    // part, while traces use xdiv.
-		    xratio=(double)disp.Width*xzoom/(double)bitCapArray.Count;
+		    xratio=(double)disp.Width*xzoom/bitCapArray.Count;
 		    if(xratio<1)xratio=1;
 		    
 		    // One pen per pin, coloured from bitcolors. A pin still holding the previous scheme's
@@ -455,7 +453,6 @@ namespace CsharpApplication
 			}
 			// samples becomes the count here, and the painter later lowers it to the last index.
 			samples=capCnt;
-			capCnt++;
 		}
 
 		// Snap capture.
@@ -570,10 +567,9 @@ namespace CsharpApplication
 			System.Windows.Forms.ToolStripButton b=(System.Windows.Forms.ToolStripButton) sender;
 			int bnum=0;
 			try{
-				System.Windows.Forms.ToolStripButton a=(System.Windows.Forms.ToolStripButton) sender;
 				// initBitButton writes the text as two digits. Text that does not parse leaves
 				// bnum at 0.
-				bnum=int.Parse(a.Text);	// Pin number from button text value (0-31)
+				bnum=int.Parse(b.Text);	// Pin number from button text value (0-31)
 			}catch(Exception ee){
 				if(ee!=null)System.Console.WriteLine("'" + ee.Message + "'\n" + ee.StackTrace);
 			}
@@ -616,10 +612,10 @@ namespace CsharpApplication
 			for(int i=0; i<this.bits.Count; i++){
 				System.Windows.Forms.ToolStripButton b=(System.Windows.Forms.ToolStripButton)this.bits[i];
 				switch(a.SelectedIndex){
-					case (int)bitsel.BSHOW: b.Checked=((show&(1<<i))==0)?false:true; break;
-					case (int)bitsel.BMASK: b.Checked=((mask&(1<<i))==0)?false:true; break;
-					case (int)bitsel.BARM: b.Checked=((arm&(1<<i))==0)?false:true; break;
-					case (int)bitsel.BTRIG: b.Checked=((trig&(1<<i))==0)?false:true; break;
+					case (int)bitsel.BSHOW: b.Checked=(show&(1<<i))!=0; break;
+					case (int)bitsel.BMASK: b.Checked=(mask&(1<<i))!=0; break;
+					case (int)bitsel.BARM: b.Checked=(arm&(1<<i))!=0; break;
+					case (int)bitsel.BTRIG: b.Checked=(trig&(1<<i))!=0; break;
 				}
 			}
 			
@@ -836,7 +832,7 @@ namespace CsharpApplication
 		  di=(int)(Math.Log10(period)*100)/3-1;
  		  di=di/100;
 		  if(di>0){
-		     val=(float)period/(float)div[di];
+		     val=(float)period/div[di];
 		     // Past 60 s the value is shown in minutes: 90e9 ns gives di=3, 90 s, then "1.50 m".
 		     if(di==3 && val>60){
 		       di=4;
@@ -846,7 +842,7 @@ namespace CsharpApplication
 		   }else{	
 		     // Below the us threshold the value is divided by the tbCbScale unit and printed with
 		     // no decimals.
-		     rtn=String.Format("{0:#,0} ",(float)((float)period/(float)scale))+timeUnits[0];
+		     rtn=String.Format("{0:#,0} ",(float)period/scale)+timeUnits[0];
 	       }
 		  return rtn;
 		}
@@ -875,8 +871,7 @@ namespace CsharpApplication
 		
 		// Convert tick count to display x pixel.
 		private int getX(int tick){
-			int x=(tick*xdiv+xoff);
-			return x;
+			return tick*xdiv+xoff;
 		}
 
 	// This handler was added to inspect a captured sample.
@@ -903,7 +898,7 @@ namespace CsharpApplication
 			if(tick>-1 && tick<this.bitCapArray.Count){
 			  sbValue.Text=bitCapArray[tick].ToString();
 			}
-			long ticktime=(long)tick*(long)this.sampleperiod;
+			long ticktime=(long)tick*this.sampleperiod;
 			sbTime.Text=this.getTimeStr(ticktime);
 			cursor(x, 0);
 			showGroups(tick);
@@ -1041,7 +1036,7 @@ namespace CsharpApplication
 // Set the checkboxes.
 				for(int i=0; this.tbBitAll.SelectedIndex==(int)bitsel.BMASK && i<this.bits.Count; i++){
 					System.Windows.Forms.ToolStripButton b=(System.Windows.Forms.ToolStripButton)this.bits[i];
-					b.Checked=((mask&(1<<i))==0)?false:true;
+					b.Checked=(mask&(1<<i))!=0;
 				}
 			} catch(Exception ex){
 		       MessageBox.Show("Mask Field Conversion Error");
@@ -1057,7 +1052,7 @@ namespace CsharpApplication
 			   this.arm=System.Convert.ToInt32(tbArmPattern.Text,16);
 				for(int i=0; this.tbBitAll.SelectedIndex==(int)bitsel.BARM && i<this.bits.Count; i++){
 					System.Windows.Forms.ToolStripButton b=(System.Windows.Forms.ToolStripButton)this.bits[i];
-					b.Checked=((arm&(1<<i))==0)?false:true;
+					b.Checked=(arm&(1<<i))!=0;
 				}
 			} catch(Exception ex){
 		       MessageBox.Show("Arm Field Conversion Error");
@@ -1073,7 +1068,7 @@ namespace CsharpApplication
 			   this.trig=System.Convert.ToInt32(tbTriggerPattern.Text,16);
 				for(int i=0; this.tbBitAll.SelectedIndex==(int)bitsel.BTRIG && i<this.bits.Count; i++){
 					System.Windows.Forms.ToolStripButton b=(System.Windows.Forms.ToolStripButton)this.bits[i];
-					b.Checked=((trig&(1<<i))==0)?false:true;
+					b.Checked=(trig&(1<<i))!=0;
 				}
 			} catch(Exception ex){
 		       MessageBox.Show(ex.Message, "Trigger Field Conversion Error");
@@ -1088,7 +1083,7 @@ namespace CsharpApplication
 			   this.show=System.Convert.ToInt32(tbShowPattern.Text,16);
 				for(int i=0; i<this.bits.Count; i++){
 					System.Windows.Forms.ToolStripButton b=(System.Windows.Forms.ToolStripButton)this.bits[i];
-					b.Checked=((show&(1<<i))==0)?false:true;
+					b.Checked=(show&(1<<i))!=0;
 				}
 				this.disp.Refresh();
 			} catch(Exception ex){
@@ -1277,8 +1272,6 @@ namespace CsharpApplication
 		      popCbGroup.Items.Add(s);
 		    }
 		    if(this.popCbGroup.Items.Count>0)popCbGroup.SelectedIndex=0;
-		  }else{
-		    sender=popCbGroup.Text;
 		  }
 		}
 
@@ -1338,7 +1331,7 @@ namespace CsharpApplication
 		      if(bitlane==bitnums.IndexOf(gd[i])){
 		        gd.RemoveAt(i);
 		        dcnt++;
-		        this.bitcolors[(int)bitnums[bitlane]]=(object)this.bitColorDefault;
+		        this.bitcolors[(int)bitnums[bitlane]]=this.bitColorDefault;
 		      }
 		    }
 		  }
@@ -1528,7 +1521,7 @@ namespace CsharpApplication
 			  }
 			}
 			period=System.Convert.ToInt32(s);
-			if(period<minsep && this.tbCbScale.SelectedIndex==0)		// Default value is 50ns.
+			if(period<minsep && this.tbCbScale.SelectedIndex==(int)periodScale.ns)		// Default value is 50ns.
 			  period=50;
 			else if(period>maxsep) period=maxsep;
 			this.tbCbPeriod.Text=period.ToString();
@@ -1702,13 +1695,8 @@ namespace CsharpApplication
 			  this.invertMask=prj.getInt("invertMask", ref bf);
 			  this.bitcolornum=prj.getInt("bitcolornum", ref bf);
 			  ArrayList bca=prj.getArray("bitcolors", ref bf);
-			  string temp;
-			  int ti;
 			  for(int i=0;i<bca.Count;i++){
-			    temp=bca[i].ToString();
-			    ti=System.Convert.ToInt32(temp);
-			    Color tc=Color.FromArgb(ti);
-			    this.bitcolors[i]=tc;
+			    this.bitcolors[i]=Color.FromArgb(System.Convert.ToInt32(bca[i].ToString()));
 			  }
 				// Strings are uploaded - change conversion from array to list.
 			  bca=prj.getArray("zbitCapArray", ref bf);
@@ -1733,9 +1721,7 @@ namespace CsharpApplication
 			     ArrayList gd=prj.getArray("groupbits-"+groupnameb, ref bf);
 			     if(!bf){
   			       for(int i=0; i<gd.Count; i++) {
-				       string temp1=gd[i].ToString();
-				       int check=System.Convert.ToInt32(temp1);
-				       gd[i]=check;
+				       gd[i]=System.Convert.ToInt32(gd[i].ToString());
 				     }
 			         if(groups[groupnameb]==null)
 				       groups.Add(groupnameb, gd);
@@ -1764,9 +1750,7 @@ namespace CsharpApplication
 			     string groupnameb=keylist[ii].ToString();
   			     if(groupcolors[groupnameb]!=null){
 				  // Colours are stored as ARGB ints and turned back into Color values.
-				  int ch=System.Convert.ToInt32(groupcolors[groupnameb]);
-				  Color cc=Color.FromArgb(ch);
-			      groupcolors[groupnameb]=cc;
+			      groupcolors[groupnameb]=Color.FromArgb(System.Convert.ToInt32(groupcolors[groupnameb]));
 				 }
  			  }
 	

@@ -115,7 +115,6 @@ namespace CsharpApplication
         /// <returns>value else 0</returns>
         public int getInt(string key, ref bool error)
         {
-            int val = 0;
             error = false;
             if (list[key] != null)
             {
@@ -130,8 +129,7 @@ namespace CsharpApplication
                     if (type.Equals(sint32))
                     {
 
-                        val = Convert.ToInt32(tmp);
-                        return val;
+                        return Convert.ToInt32(tmp);
                     }
                 }
                 catch (Exception e)
@@ -163,8 +161,7 @@ namespace CsharpApplication
                     // Both integer tags are accepted here.
                     if (type.Equals(sint32) || type.Equals(sint64))
                     {
-                        long val = Convert.ToInt64(tmp);
-                        return val;
+                        return Convert.ToInt64(tmp);
                     }
                 }
                 catch (Exception e)
@@ -195,9 +192,7 @@ namespace CsharpApplication
                     if (type.Equals(scolor))
                     {
                         // Colors are stored as signed ARGB ints. Opaque white is -1.
-                        int dat = Convert.ToInt32(tmp);
-                        Color val = Color.FromArgb(dat);
-                        return val;
+                        return Color.FromArgb(Convert.ToInt32(tmp));
                     }
                 }
                 catch (Exception e)
@@ -298,7 +293,7 @@ namespace CsharpApplication
 
         public string set(string key, string value)
         {
-            string kv = key + kdel + "string" + vdel + value;
+            string kv = key + kdel + sstring + vdel + value;
             // The list holds "type:value", as load leaves it. Hashtable.Add throws
             // ArgumentException if the key is already set. Call clear before setting all values
             // again.
@@ -383,14 +378,12 @@ namespace CsharpApplication
                 // Hack
                if (h.Value is Color)
                {
-                   Color c = (Color)h.Value;
-                   int ca = c.ToArgb();
-                   val = ca.ToString();
+                   val = ((Color)h.Value).ToArgb().ToString();
                }
 
                 // The same '#' separator as arrays, with a comma between the entry's key and its
                 // value.
-                kv = kv + h.Key.ToString() + "," + val + '#';
+                kv = kv + h.Key.ToString() + "," + val + ldel;
             }
             list.Add(key, kv.Substring(key.Length + 1));
             return kv;
