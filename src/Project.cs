@@ -375,7 +375,6 @@ namespace CsharpApplication
             foreach (DictionaryEntry h in hash)
             {
                 string val = h.Value.ToString();
-                // Hack
                if (h.Value is Color)
                {
                    val = ((Color)h.Value).ToArgb().ToString();

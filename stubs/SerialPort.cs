@@ -24,7 +24,7 @@ namespace System.IO.Ports
 		bool waiting;	// A pattern was not met in time: no answers until the port closes.
 		long timeNs;
 		uint mask, arm, trig;
-		long period = 1000, settle;
+		long period = 1000;
 
 		public event SerialDataReceivedEventHandler DataReceived;
 
@@ -158,7 +158,6 @@ namespace System.IO.Ports
 				case 'a': arm = Convert.ToUInt32(value, 16); break;
 				case 't': trig = Convert.ToUInt32(value, 16); break;
 				case 'p': period = Convert.ToInt64(value); break;
-				case 's': settle = Convert.ToInt64(value); break;
 			}
 		}
 
